@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class BlinkLights : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		Lighteffect ();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	void Lighteffect(){
+
+		light.enabled = false;
+		// Invoke finds methods by name; renaming either method breaks the blinking.
+		Invoke ("Lighteffect2", 0.5f);
+
+	}
+
+	void Lighteffect2(){
+
+		light.enabled = true;
+		Invoke ("Lighteffect", 0.5f);
+	
+	}
+}
