@@ -35,7 +35,7 @@ GameObject Thief(int number, out GameObject blood)
 	thief.AddComponent<Animator>();
 	thief.AddComponent<NavMeshAgent>();
 	thief.AddComponent<FollowTarget>().target = player.transform;
-	new GameObject("marker").transform.parent = thief.transform;
+	new GameObject("marker").transform.SetParent(thief.transform);
 	blood = new GameObject("blood" + number);
 	blood.SetActive(false);
 	return thief;

@@ -140,18 +140,9 @@ namespace UnityEngine
 	public class Transform : Component
 	{
 		public Vector3 position;
-		Transform parentTransform;
 		List<Transform> children = new List<Transform>();
 
-		public Transform parent
-		{
-			get { return parentTransform; }
-			set
-			{
-				parentTransform = value;
-				value.children.Add(this);
-			}
-		}
+		public void SetParent(Transform parent) { parent.children.Add(this); }
 
 		public Transform GetChild(int index) { return children[index]; }
 

@@ -88,7 +88,7 @@ public class GameTests
 		attack.player2.AddComponent<Animator>();
 		attack.player2.AddComponent<NavMeshAgent>();
 		attack.player2.AddComponent<FollowTarget>().target = attack.player.transform;
-		new GameObject("marker").transform.parent = attack.player2.transform;
+		new GameObject("marker").transform.SetParent(attack.player2.transform);
 		attack.blood2 = new GameObject("blood2");
 		attack.blood2.SetActive(false);
 		attack.dogNormal = new GameObject("dog");
