@@ -76,9 +76,12 @@ public class attacktheif : MonoBehaviour {
 	
 	/// <summary>
 	/// Needs Update to have seen a value from 1 to 5 first, or the cached references are null. Each
-	/// call counts one downed thief.
+	/// call on a thief not yet shot counts one downed thief.
 	/// </summary>
 	public void OnAttack(){
+		if (!ft.enabled) {
+			return;
+		}
 		count++;
 		GetComponent<Image>().enabled=false;
 		GetComponent<Button>().enabled=false;

@@ -109,6 +109,8 @@ public class GameTests
 	public void AttackShootsThiefInRangeAndItDies()
 	{
 		var attack = ShootThief(2);
+		// Still in range, the button shows again and is tapped: the same thief isn't counted twice.
+		attack.OnAttack();
 		var thief = attack.player2;
 		var playeranim = attack.player.GetComponent<Animator>();
 		Assert.Equal("False False", Shown(attack.gameObject));
