@@ -19,11 +19,11 @@ public class playerspeed : MonoBehaviour
 		
         if (this.speed == 0) 
 		{			
-            this.anim.SetBool("Isidle", false);
+            this.anim.SetBool("Isidle", true);
         }
         else if (this.speed > 0) 
 		{
-            this.anim.SetBool("Isidle", true);
+            this.anim.SetBool("Isidle", false);
         }
 		else if (this.speed <0.1) 
 		{

@@ -345,12 +345,11 @@ public class GameTests
 		var body = player.AddComponent<Rigidbody>();
 		var anim = player.AddComponent<Animator>();
 		player.AddComponent<playerspeed>().player = player;
-		anim.SetBool("Isidle", true);
-		Engine.Frame(0.1f);
-		Assert.False(anim.GetBool("Isidle"));
-		body.velocity = new Vector3(0, 0, 2);
 		Engine.Frame(0.1f);
 		Assert.True(anim.GetBool("Isidle"));
+		body.velocity = new Vector3(0, 0, 2);
+		Engine.Frame(0.1f);
+		Assert.False(anim.GetBool("Isidle"));
 		player.SendMessage("OnTriggerEnter", Trigger("obs"));
 		player.SendMessage("OnTriggerStay", Trigger("obs"));
 		Assert.Equal(new Vector3(0, 0, -2), player.transform.position);
