@@ -13,23 +13,23 @@ public class followenemy : MonoBehaviour
     {
 		// The index is read every frame; values other than 1 to 5 keep the previous target.
 		int x = PlayerPrefs.GetInt("playerinrange");
-		if((x==1))
+		if(x==1)
 		{
 			my_player=player1.transform;
 		}
-		if((x==2))
+		if(x==2)
 		{
 			my_player=player2.transform;
 		}
-		if((x==3))
+		if(x==3)
 		{
 			my_player=player3.transform;
 		}
-		if((x==4))
+		if(x==4)
 		{
 			my_player=player4.transform;
 		}
-		if((x==5))
+		if(x==5)
 		{
 			my_player=player5.transform;
 			}

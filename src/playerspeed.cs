@@ -41,7 +41,7 @@ public class playerspeed : MonoBehaviour
         if (other.gameObject.tag == "obs")
         {
             Debug.Log("Dog ENters");
-            (base.transform).Translate(0f, 0f, -1f);
+            transform.Translate(0f, 0f, -1f);
         }
     }
 
@@ -53,7 +53,7 @@ public class playerspeed : MonoBehaviour
         if (other.gameObject.tag == "obs")
         {
             Debug.Log("Dog ENters");
-            (base.transform).Translate(0f, 0f, -1f);
+            transform.Translate(0f, 0f, -1f);
         }
     }
 }
