@@ -85,7 +85,7 @@ public class attacktheif : MonoBehaviour {
 		count++;
 		GetComponent<Image>().enabled=false;
 		GetComponent<Button>().enabled=false;
-		theif.gameObject.transform.GetChild (0).gameObject.SetActive (false);
+		theif.transform.GetChild (0).gameObject.SetActive (false);
 		player.GetComponent<AudioSource>().PlayOneShot (gunshoot);
 		playeranim.SetBool ("isshoot", true);
 		ft.enabled = false;

@@ -23,7 +23,7 @@ public class loadingscript : MonoBehaviour {
 		// Read again here so the value current when the timer fires wins.
 		leveltobeloaded = PlayerPrefs.GetString("leveltoload");
 		
-		Application.LoadLevel(leveltobeloaded.ToString());
+		Application.LoadLevel(leveltobeloaded);
 	}
 		
 	

@@ -12,8 +12,7 @@ public class movearoow : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		Vector3 worldPos = this.transform.position;
-		Debug.Log("" + worldPos);
+		Debug.Log(transform.position);
 		// Moves 0.09 units along local z per frame, so speed depends on frame rate.
 		if (isup == true)
 		{
