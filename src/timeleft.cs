@@ -9,7 +9,7 @@ public class timeleft : MonoBehaviour
     public static GameObject nextbtn;
     private int minutes;
     private int seconds;
-    private int time2;
+    private int secondsleft;
 
     // Use this for initialization
     void Start()
@@ -24,18 +24,18 @@ public class timeleft : MonoBehaviour
         if (!islevelfailed)
         {
             time -= Time.deltaTime;
-            // These use last frame's time2, so the label trails by one frame.
-            minutes = time2 / 60;
-            seconds = time2 % 60;
+            // These use last frame's secondsleft, so the label trails by one frame.
+            minutes = secondsleft / 60;
+            seconds = secondsleft % 60;
         }
-        if (time2 >= 0 && !islevelfailed)
+        if (secondsleft >= 0 && !islevelfailed)
         {
-            time2 = (int) time;
+            secondsleft = (int) time;
             timerLabel.text = string.Format("{0:0}:{1:00}", minutes, seconds);
         }
 
         // The cast truncates toward zero, so -0.5 gives 0 and failure waits until time reaches -1.
-        if (time2 < 0 && !islevelfailed)
+        if (secondsleft < 0 && !islevelfailed)
         {
             islevelfailed = true;
             levelfailedtext.SetActive(true);
