@@ -16,11 +16,11 @@ public class BlinkLights : MonoBehaviour {
 
 		light.enabled = false;
 		// Invoke finds methods by name; renaming either method breaks the blinking.
-		Invoke ("Lighteffect2", 0.5f);
+		Invoke ("LightOn", 0.5f);
 
 	}
 
-	void Lighteffect2(){
+	void LightOn(){
 
 		light.enabled = true;
 		Invoke ("Lighteffect", 0.5f);
